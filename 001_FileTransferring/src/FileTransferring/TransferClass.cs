@@ -46,7 +46,6 @@ namespace FileTransferring
                        form.GetThread.Start(transfer);
                     };
                     HelpClass.Form.BeginInvoke(te);
-                    te();
                 }
                 else return new List<object>() { 1 ,0};
             }

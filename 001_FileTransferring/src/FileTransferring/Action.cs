@@ -1,0 +1,7 @@
+namespace FileTransferring
+{
+    public enum Action
+    {
+        Invite, Cancel
+    }
+}
