@@ -36,6 +36,7 @@ namespace FileTransferring
             FilesTransfer files = (FilesTransfer)transfer;
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Received");
             Directory.CreateDirectory(folder);
+            byte[] buffer = new byte[81920];
             Invoke((MethodInvoker)delegate { bar.Maximum = files.Files.Count; });
             TcpListener listener = new TcpListener(IPAddress.Any, port);
             listener.Start();
@@ -44,18 +45,14 @@ namespace FileTransferring
             {
                 foreach (string name in files.Files)
                 {
-                    long length = reader.ReadInt64();
                     using (FileStream file = File.Create(Path.Combine(folder, name)))
-                    {
-                        byte[] buffer = new byte[81920];
-                        for (long left = length; left > 0; )
+                        for (long left = reader.ReadInt64(); left > 0; )
                         {
                             int read = reader.Read(buffer, 0, (int)Math.Min(buffer.Length, left));
                             if (read == 0) throw new EndOfStreamException();
                             file.Write(buffer, 0, read);
                             left -= read;
                         }
-                    }
                     Invoke((MethodInvoker)bar.PerformStep);
                 }
             }
