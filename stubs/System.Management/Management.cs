@@ -1,6 +1,5 @@
-// Stand-in for WMI (System.Management), which Mono does not implement. It answers the two classes
-// that GetMachineInformation asks for, Win32_NetworkAdapterConfiguration and Win32_NetworkAdapter,
-// from this machine's network interfaces.
+// Stand-in for WMI (System.Management), which Mono does not implement. It answers the two network
+// adapter classes that GetMachineInformation asks for from this machine's network interfaces.
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -33,24 +32,17 @@ namespace System.Management
         /// </summary>
         public ManagementObjectCollection GetInstances()
         {
+            if (className != "Win32_NetworkAdapterConfiguration" && className != "Win32_NetworkAdapter")
+                throw new NotSupportedException("Invalid class " + className);
             var instances = new ManagementObjectCollection();
-            foreach (var nic in NetworkInterface.GetAllNetworkInterfaces())
-            {
-                if (nic.NetworkInterfaceType == NetworkInterfaceType.Loopback) continue;
-                if (className == "Win32_NetworkAdapterConfiguration")
-                    instances.Add(new ManagementObject
-                    {
-                        { "IPEnabled", nic.GetIPProperties().UnicastAddresses.Count > 0 },
-                        { "MacAddress", String.Join(":", nic.GetPhysicalAddress().GetAddressBytes().Select(b => b.ToString("X2"))) }
-                    });
-                else if (className == "Win32_NetworkAdapter")
-                    instances.Add(new ManagementObject
-                    {
-                        { "Name", nic.Description },
-                        { "AdapterType", nic.NetworkInterfaceType == NetworkInterfaceType.Ethernet ? "Ethernet 802.3" : nic.NetworkInterfaceType.ToString() }
-                    });
-                else throw new NotSupportedException("Invalid class " + className);
-            }
+            foreach (var nic in NetworkInterface.GetAllNetworkInterfaces().Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback))
+                instances.Add(new ManagementObject
+                {
+                    { "IPEnabled", nic.GetIPProperties().UnicastAddresses.Count > 0 },
+                    { "MacAddress", String.Join(":", nic.GetPhysicalAddress().GetAddressBytes().Select(b => b.ToString("X2"))) },
+                    { "Name", nic.Description },
+                    { "AdapterType", nic.NetworkInterfaceType == NetworkInterfaceType.Ethernet ? "Ethernet 802.3" : nic.NetworkInterfaceType.ToString() }
+                });
             return instances;
         }
     }
