@@ -22,7 +22,7 @@ namespace Tests
 
         static MainFormTests()
         {
-            string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
+            string stubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs");
             Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
         }
 

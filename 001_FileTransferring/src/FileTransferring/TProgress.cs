@@ -37,9 +37,9 @@ namespace FileTransferring
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Received");
             Directory.CreateDirectory(folder);
             byte[] buffer = new byte[81920];
-            Invoke((MethodInvoker)delegate { bar.Maximum = files.Files.Count; });
             TcpListener listener = new TcpListener(IPAddress.Any, port);
             listener.Start();
+            Invoke((MethodInvoker)delegate { bar.Maximum = files.Files.Count; });
             using (TcpClient client = listener.AcceptTcpClient())
             using (BinaryReader reader = new BinaryReader(client.GetStream()))
             {

@@ -11,14 +11,9 @@ namespace MyRouter
     {
         private const string Profile = @"<?xml version=""1.0""?>
 <WLANProfile xmlns=""http://www.microsoft.com/networking/WLAN/profile/v1"">
-  <name>{0}</name>
-  <SSIDConfig><SSID><name>{0}</name></SSID></SSIDConfig>
-  <connectionType>IBSS</connectionType>
-  <connectionMode>manual</connectionMode>
-  <MSM><security>
-    <authEncryption><authentication>WPA2PSK</authentication><encryption>AES</encryption><useOneX>false</useOneX></authEncryption>
-    <sharedKey><keyType>passPhrase</keyType><protected>false</protected><keyMaterial>{1}</keyMaterial></sharedKey>
-  </security></MSM>
+<name>{0}</name><SSIDConfig><SSID><name>{0}</name></SSID></SSIDConfig><connectionType>IBSS</connectionType>
+<MSM><security><authEncryption><authentication>WPA2PSK</authentication><encryption>AES</encryption><useOneX>false</useOneX></authEncryption>
+<sharedKey><keyType>passPhrase</keyType><protected>false</protected><keyMaterial>{1}</keyMaterial></sharedKey></security></MSM>
 </WLANProfile>";
 
         protected override string[] StartCommands(string name, string key)

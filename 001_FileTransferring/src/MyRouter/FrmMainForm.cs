@@ -49,17 +49,19 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// Runs netsh with each arguments in turn and adds what it prints to the label. The first
+        /// Runs netsh with each command's arguments in turn and adds what it prints to the label. The first
         /// command that fails ends the list.
         /// </summary>
         private void Run(string[] commands)
         {
             foreach (string arguments in commands)
             {
-                Process netsh = Process.Start(new ProcessStartInfo("netsh", arguments) { UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true });
-                lblOutput.Text += netsh.StandardOutput.ReadToEnd();
-                netsh.WaitForExit();
-                if (netsh.ExitCode != 0) break;
+                using (Process netsh = Process.Start(new ProcessStartInfo("netsh", arguments) { UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true }))
+                {
+                    lblOutput.Text += netsh.StandardOutput.ReadToEnd();
+                    netsh.WaitForExit();
+                    if (netsh.ExitCode != 0) break;
+                }
             }
         }
 
