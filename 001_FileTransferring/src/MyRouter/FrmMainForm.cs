@@ -49,8 +49,8 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// Runs netsh with each command's arguments in turn and adds what it prints to the label. The first
-        /// command that fails ends the list.
+        /// Runs netsh with each command's arguments in turn and adds what it prints to the label.
+        /// The first command that fails ends the list.
         /// </summary>
         private void Run(string[] commands)
         {
