@@ -35,6 +35,7 @@ namespace Tests
         {
             var formatBytes = typeof(GetMachineInformation).GetMethod("formatBytes", BindingFlags.NonPublic | BindingFlags.Static);
             Assert.Equal("3.00 GB", formatBytes.Invoke(null, new object[] { 3221225472f }));
+            Assert.Equal("128.00 TB", formatBytes.Invoke(null, new object[] { 140737488355328f }));
         }
     }
 }

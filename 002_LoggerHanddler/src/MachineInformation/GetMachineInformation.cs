@@ -183,7 +183,7 @@ namespace MachineInformation
 
                 // For example, 3221225472 bytes becomes 3145728, then 3072, then 3 after three
                 // steps. The result is "3.00 GB".
-                for (i = 0; (int)(bytes / 1024) > 0; i++, bytes /= byteConversion)
+                for (i = 0; bytes / 1024 >= 1; i++, bytes /= byteConversion)
                 {
                     dblSByte = bytes / 1024.0;
                 }
