@@ -37,7 +37,7 @@ namespace MyRouter
                     // The flag forces ad-hoc mode on any version.
                     if ((args.Length == 1 && args[0] == "--AdHoc")||(os.Version.ToString().StartsWith("5.1")||os.Version.ToString().StartsWith("6.0")))
                     {
-                        if (os.Version.ToString().StartsWith("5.1") && os.ServicePack == " Service Pack 2")
+                        if (os.Version.ToString().StartsWith("5.1") && os.ServicePack == "Service Pack 2")
                         {
                             MessageBox.Show("WiFi HotSpot Creator requires Service Pack 3 to be compatible for AdHoc mode");
                             Application.Exit();
@@ -46,7 +46,7 @@ namespace MyRouter
                         IsAdHoc = true;
                         Application.Run(new AdHocMainForm());
                     }
-                    else if(os.Version.ToString().StartsWith("6.1")||os.Version.ToString().StartsWith("6.2"))
+                    else if(os.Version >= new Version(6, 1))
                     {
                         IsAdHoc = false;
                         Application.Run(new FrmMainForm());
