@@ -94,6 +94,7 @@ namespace MachineInformation
                 // The processor name is added only when the registry key exists, so the list holds
                 // seven or eight entries.
                 if (_rk != null) arrInfomationComputer.Add(_rk.GetValue("ProcessorNameString"));
+                _rk?.Close();
             }
             catch (Exception exception)
             {
