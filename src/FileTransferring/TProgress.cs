@@ -14,7 +14,7 @@ namespace FileTransferring
     public class TProgress : Form
     {
         public int sport;
-        public Thread GetThread;
+        public Thread ReceiveThread;
         private readonly int port;
         private readonly ProgressBar bar = new ProgressBar { Location = new Point(12, 12), Width = 260, Step = 1 };
 
@@ -31,7 +31,7 @@ namespace FileTransferring
         /// Takes one connection on the port and reads the transfer's files from it, in order, each
         /// as an 8-byte length and then its bytes, into Received in My Documents.
         /// </summary>
-        public void GetInvoke(object transfer)
+        public void ReceiveFiles(object transfer)
         {
             FilesTransfer files = (FilesTransfer)transfer;
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Received");

@@ -28,24 +28,23 @@ namespace FileTransferring
         public IEnumerable<object> SendQuery(string ip, FilesTransfer transfer,int sport)
         {
             int Port = 0;
-            Action ac = transfer.Action;
-            if (ac == Action.Invite)
+            if (transfer.Action == Action.Invite)
             {
                 // The port is picked before the user answers, so the accepted reply can return it.
                 Port = HelpClass.GetAvailablePort();
-                PromptDialog p = new PromptDialog(transfer.Name, transfer.Files.Count);
+                PromptDialog prompt = new PromptDialog(transfer.Name, transfer.Files.Count);
 
-                if (p.ShowDialog() == DialogResult.OK)
+                if (prompt.ShowDialog() == DialogResult.OK)
                 {
-                    ThreadStart te=delegate
+                    ThreadStart showProgress=delegate
                     {
                        form = new TProgress(null, Port);
                        form.sport = sport;
                        form.Show();
-                       form.GetThread = new Thread(form.GetInvoke);
-                       form.GetThread.Start(transfer);
+                       form.ReceiveThread = new Thread(form.ReceiveFiles);
+                       form.ReceiveThread.Start(transfer);
                     };
-                    HelpClass.Form.BeginInvoke(te);
+                    HelpClass.Form.BeginInvoke(showProgress);
                 }
                 else return new List<object>() { 1 ,0};
             }
