@@ -138,9 +138,9 @@ namespace MachineInformation
             try
             {
                 // The value is in bytes and is turned into readable units.
-                ulong pram = new ComputerInfo().TotalPhysicalMemory;
+                ulong memory = new ComputerInfo().TotalPhysicalMemory;
 
-                return formatBytes(pram);
+                return formatBytes(memory);
             }
             catch (Exception ex)
             {
@@ -156,9 +156,9 @@ namespace MachineInformation
         {
             try
             {
-                ulong pram = new ComputerInfo().TotalVirtualMemory;
+                ulong memory = new ComputerInfo().TotalVirtualMemory;
 
-                return formatBytes(pram);
+                return formatBytes(memory);
             }
             catch (Exception ex)
             {
@@ -184,9 +184,9 @@ namespace MachineInformation
 
                 // For example, 3221225472 bytes becomes 3145728, then 3072, then 3 after three
                 // steps. The result is "3.00 GB".
-                for (i = 0; bytes / 1024 >= 1; i++, bytes /= byteConversion)
+                for (i = 0; bytes / byteConversion >= 1; i++, bytes /= byteConversion)
                 {
-                    dblSByte = bytes / 1024.0;
+                    dblSByte = bytes / byteConversion;
                 }
 
                 return String.Format("{0:0.00} {1}", dblSByte, Suffix[i]);
